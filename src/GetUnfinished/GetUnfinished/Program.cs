@@ -38,7 +38,7 @@ namespace GetUnfinished
                     catch (SocketException ex)
                     {
 
-                        if (ex.ErrorCode == 10060)
+                        if (ex.SocketErrorCode == SocketError.TimedOut)
                             Console.WriteLine("Timeout");
                         else
                             Console.WriteLine("請開啟Smart API");
