@@ -18,8 +18,8 @@ namespace SmartApi
                     continue;
                 foreach (string datastring in File.ReadAllLines(args[0]))
                 {
-                    string[] stringarrar = datastring.Split(',');
-                    string state = stringarrar[stringarrar.Length - 1];
+                    string[] stringarray = datastring.Split(',');
+                    string state = stringarray[stringarray.Length - 1];
                     if (state != "全部成交" && state != "全部取消")
                         Send(Server, datastring, IP);
                 }

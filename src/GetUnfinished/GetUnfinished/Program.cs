@@ -22,14 +22,14 @@ namespace GetUnfinished
                     byte[] sendByte = Encoding.UTF8.GetBytes(sendStr);
                     Server.Send(sendByte, sendByte.Length, IP);
                     string datastring;
-                    string[] stringarrar;
+                    string[] stringarray;
                     string tic_ID = "";
                     try
                     {
                         while ((datastring = Encoding.UTF8.GetString(Server.Receive(ref IP))) != "over")
                         {
-                            stringarrar = datastring.Split(',');
-                            tic_ID = stringarrar[2];
+                            stringarray = datastring.Split(',');
+                            tic_ID = stringarray[2];
                             Console.WriteLine(datastring);
                         }
                         Console.WriteLine(datastring);
